@@ -527,9 +527,9 @@ public class GameController : MonoBehaviour
 		//無料AD
 		string adUnitId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 		
-		// The previous ad is destroyed only after it has been closed. A new ad is then created and
+		// The previous ad, closed or never shown, is destroyed. A new ad is then created and
 		// loaded.
-		if (is_close_interstitial)
+		if (interstitial != null)
 		{
 			interstitial.Destroy();
 		}
@@ -546,8 +546,7 @@ public class GameController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Raised by the ad SDK when the user closes the interstitial. This marks the old ad for
-	/// destruction on the next request.
+	/// Raised by the ad SDK when the user closes the interstitial. This marks the ad as closed.
 	/// </summary>
 	void HandleAdClosed(object sender, System.EventArgs e)
 	{
@@ -3614,6 +3613,7 @@ public class GameController : MonoBehaviour
 
 		SetSceneImage("Anime/WALLANIME15", 8);
 		SetSceneImage("Anime/WALLANIME15", 0);
+		wallBroken = true;
 
 		yield return new WaitForSeconds(2f);
 		ClearSceneImage(8);
@@ -3978,7 +3978,7 @@ public class GameController : MonoBehaviour
 
 		Vector3 pos = endScene.transform.position;
 		// Slides the end scene up at 200 units per second until it stops exactly at y = -20.
-		while (pos.y <= -20f)
+		while (pos.y < -20f)
 		{
 			yield return new WaitForSeconds(Time.deltaTime);
 			pos.y += 200f * Time.deltaTime;

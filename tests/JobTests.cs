@@ -201,7 +201,8 @@ public class JobTests : Play
 		Assert.StartsWith("ETC/ENDSCENE", Line(screen, "end"));
 		Assert.Contains("at y -20, thank-you alpha 1.0", screen);
 		Assert.Equal("info", Line(screen, "buttons"));
-		PlayerLoop.Quit();
+		// Resumed, the wall stays broken.
+		Assert.Equal("Room/WALLANIME14", Line(Restart(), "layers"));
 		Assert.Equal(2, PlayerPrefs.GetInt("CHAPTERNUM"));
 	}
 
