@@ -715,7 +715,7 @@ public class GameController : MonoBehaviour
 				{
 					// GetItemStatus returns 0 (ORIGIN) both for an untaken item and for an unknown
 					// name, so this branch shows the driver still inside the box.
-					if (GetItemStatus("DRIVER") == 0)
+					if (GetItemStatus("DRIVER") == ORIGIN)
 					{
 						//DRIVER無し
 						ol1Str = "Item/DARKBOX_OPEN_DRIVER";
@@ -1206,7 +1206,7 @@ public class GameController : MonoBehaviour
 			{
 				if(shelfGadget)
 				{
-					if(GetItemStatus("DRIVER_MINUS") == 0)
+					if(GetItemStatus("DRIVER_MINUS") == ORIGIN)
 					{
 						//DRIVERなし
 						baseStr = "SHELF_COLOR_OPEN_DRIVER";
@@ -2171,7 +2171,7 @@ public class GameController : MonoBehaviour
 						{
 							nowTips = 10;
 						}
-						ShowAlert(1);
+						ShowAlert(TIPS_SELECT);
 						return;
 					}
 				}
@@ -2886,7 +2886,7 @@ public class GameController : MonoBehaviour
 							}
 						}
 						//plusもminusも0に
-						if ((amtPlus <= 0) && (GetItemStatus("SCREW") != 9))
+						if ((amtPlus <= 0) && (GetItemStatus("SCREW") != DISPOSED))
 						{
 							amtPlus = 0;
 							SetItemStatus("SCREW", DISPOSED, true);
@@ -4035,12 +4035,12 @@ public class GameController : MonoBehaviour
 
 		switch(num)
 		{	
-			case 1:
+			case TIPS_SELECT:
 				alertImage.sprite = Resources.Load<Sprite>("ETC/TIPSSELECT_J");
 				rightButtonImage.sprite = Resources.Load<Sprite>("ETC/NO_J");
 				leftButtonImage.sprite = Resources.Load<Sprite>("ETC/YES_J");
 			break;
-			case 2:
+			case TIPS_ERROR:
 				alertImage.sprite = Resources.Load<Sprite>("ETC/TIPSSELECT_J");
 				rightButtonImage.sprite = Resources.Load<Sprite>("ETC/NO_J");
 				leftButtonImage.sprite = Resources.Load<Sprite>("ETC/YES_J");
@@ -4071,11 +4071,11 @@ public class GameController : MonoBehaviour
 
 		switch(alertNum)
 		{	
-			case 1:
+			case TIPS_SELECT:
 				//ボタンを消す
 				ShowTips();
 			break;
-			case 2:
+			case TIPS_ERROR:
 			break;
 			default:
 			break;
@@ -4087,12 +4087,12 @@ public class GameController : MonoBehaviour
 
 		switch(alertNum)
 		{	
-			case 1:
+			case TIPS_SELECT:
 				ClearAlert();
 				sceneName = "BLANK";
 				SetScene();
 			break;
-			case 2:
+			case TIPS_ERROR:
 			break;
 			default:
 			break;
@@ -4292,7 +4292,7 @@ public class GameController : MonoBehaviour
 				return item[i].itemStatus;
 			}
 		}
-		return 0;
+		return ORIGIN;
 	}
 
 	//場所によって、「左が移動」「左は戻る」「右が移動」「右が戻る」のとなることもあーる
