@@ -8,7 +8,7 @@ using GoogleMobileAds.Api;
 
 public class GameController : MonoBehaviour
 {
-	//Admob
+	//タッチ判定の基準画面サイズ
 	const float refWidth = 600f;
 	const float refHeight = 1024f;
 
@@ -5211,7 +5211,7 @@ public class GameController : MonoBehaviour
     	englishPos = new TouchPoint(120f, 460f, 480f, 610f);
     	resultPos = new TouchPoint(100f, 350f, 300f, 500f);
 
-    	centerPos = new TouchPoint(150, refWidth, 450f, 800f);
+    	centerPos = new TouchPoint(150f, 600f, 450f, 800f);
     	doorPos = new TouchPoint(240f, 490f, 360f, 740f);
     	doorBottomPos = new TouchPoint(240f, 490f, 360f, 610f);
     	floorPos = new TouchPoint(360f, 460f, 460f, 540f);
@@ -5236,7 +5236,7 @@ public class GameController : MonoBehaviour
     	shelf2Pos = new TouchPoint(180f, 710f, 420f, 840f);
     	shelf3Pos = new TouchPoint(180f, 580f, 420f, 710f);
     	shelf4Pos = new TouchPoint(180f, 450f, 420f, 580f);
-    	cuppieBoxPos = new TouchPoint(420f, refWidth, 530f, 820f);
+    	cuppieBoxPos = new TouchPoint(420f, 600f, 530f, 820f);
     	buttonPos = new TouchPoint(0f, 660f, 160f, 790f);
     	num1Pos = new TouchPoint(160f, 660f, 265f, 790f);
     	num2Pos = new TouchPoint(265f, 660f, 370f, 790f);
@@ -5244,7 +5244,7 @@ public class GameController : MonoBehaviour
     	num4Pos = new TouchPoint(475f, 660f, 580f, 790f);
     	treePos = new TouchPoint(70f, 590f, 190f, 1020f);
     	floorTreePos = new TouchPoint(0f, 420f, refWidth, 530f);
-    	potPos = new TouchPoint(120f, 490f, 240f, refWidth);
+    	potPos = new TouchPoint(120f, 490f, 240f, 600f);
     	treeMidPos = new TouchPoint(100f, 520f, 500f, 920f);
     	treeInPos = new TouchPoint(210f, 625f, 390f, 810f);
     	nankinPos = new TouchPoint(390f, 610f, 560f, 800f);
