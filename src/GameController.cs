@@ -481,8 +481,6 @@ public class GameController : MonoBehaviour
 		if (Input.GetMouseButtonUp(0))
 		{
 			touchPos = Input.mousePosition;
-
-			touchPos = Input.mousePosition;
 			Debug.Log("X= " + touchPos.x + " Y= " + touchPos.y);
 
 			// While the info window is up, taps go to the window and not to the scene.
@@ -4347,13 +4345,10 @@ public class GameController : MonoBehaviour
 	void AdjustTouchPoint()
 	{
 		//画面サイズからadjustWidth・adjustHeightを計算しなおす
-		int swidth = Screen.width;
-		int sheight = Screen.height;
-		
 		// Reference-units-per-pixel factors. On a 720x1280 screen, adjustWidth = 600 / 720 ≈ 0.833
 		// and adjustHeight = 1024 / 1280 = 0.8.
-		adjustWidth = refWidth / swidth;
-		adjustHeight = refHeight / sheight;
+		adjustWidth = refWidth / Screen.width;
+		adjustHeight = refHeight / Screen.height;
 	}
 
 	//文字列をboolに
