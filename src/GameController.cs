@@ -4013,9 +4013,9 @@ public class GameController : MonoBehaviour
 	}
 
 	//瞬間表示
-	IEnumerator MomentAnime(string SceneName, float tm)
+	IEnumerator MomentAnime(string imgName, float tm)
 	{
-		SetSceneImage(SceneName, 8);
+		SetSceneImage(imgName, 8);
 		yield return new WaitForSeconds(tm);
 		SetScene();
 	}
@@ -4099,9 +4099,9 @@ public class GameController : MonoBehaviour
 
 	
 	//Visible=true or Invisible=false
-	void SwitchButtons(bool bl)
+	void SwitchButtons(bool visible)
 	{
-		if(bl)
+		if(visible)
 		{
 			buttonStat = true;
 			//ボタン表示
